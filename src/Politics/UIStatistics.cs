@@ -1,0 +1,135 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Dorranix;
+namespace Politics
+{
+    /// <summary>
+    /// Lifetime statistics screen; values are read from Statistics.Data on every refresh.
+    /// </summary>
+    public class UIStatistics : UIWindow
+    {
+        public Text BackName;
+        public Text TotalTurns;
+        public Text TotalTurnsNumber;
+        public Text LongestGame;
+        public Text LongestGameNumber;
+        public Text Highscore;
+        public Text HighscoreNumber;
+        public Text HighestPopulation;
+        public Text HighestPopulationNumber;
+        public Text HighestHappiness;
+        public Text HighestHappinessValue;
+        public Text HighestBudget;
+        public Text HighestBudgetValue;
+        public Text MostVoters;
+        public Text MostVotersValue;
+        public Text AverageDifficulty;
+        public Text AverageDifficultyValue;
+        public Text FavouriteCountryName;
+        public Image FavouriteCountryImage;
+        public Text FavouriteCountryValue;
+        public Text FavouriteIdeologyName;
+        public Image FavouriteIdeologyImage;
+        public Text FavouriteIdeologyValue;
+        public Text MoneySpentName;
+        public Text MoneySpentValue;
+        public Text BlackMoneySpentName;
+        public Text BlackMoneySpentValue;
+        public Text GamesPlayedName;
+        public Text GamesPlayedValue;
+        public Text GamesWonName;
+        public Text GamesWonValue;
+        internal override void RefreshAlways()
+        {
+            TotalTurnsNumber.text = Statistics.Data.Turns.ToNumberString();
+            LongestGameNumber.text = Statistics.Data.MaxTurns.ToNumberString();
+            HighscoreNumber.text = Statistics.Data.MaxPoints.ToNumberString();
+            HighestPopulationNumber.text = Statistics.Data.MaxPopulation.ToNumberString();
+            HighestHappinessValue.text = Statistics.Data.MaxHappiness.ToNumberString();
+            HighestBudgetValue.text = Statistics.Data.MaxBudget.ToNumberString();
+            // Stored as a percentage, shown with one decimal, e.g. 42.37 becomes "42.4 %".
+            MostVotersValue.text = Statistics.Data.MaxVoters.ToString("F1") + " %";
+            // An empty list would divide by zero, so the average is left blank instead.
+            if (Statistics.Data.Difficulties.Count > 0)
+            {
+                // Average of recorded difficulty values, e.g. 1, 2 and 2 give 5 / 3 = 1.7.
+                AverageDifficultyValue.text = ((Statistics.Data.Difficulties.Sum(x => x) / (float)Statistics.Data.Difficulties.Count)).ToString("F1");
+            }
+            else
+            {
+                AverageDifficultyValue.text = string.Empty;
+            }
+            // With no favourite or an unknown ID, the flag and name keep whatever was shown
+            // before.
+            if (Statistics.Data.FavouriteCountry != null)
+            {
+                // The ID is checked against Lib.Countries before the ID minus one indexing below.
+                if (Lib.Countries.Any(x => x.ID == Statistics.Data.FavouriteCountry.First) == true)
+                {
+                    FavouriteCountryImage.sprite = Lib.Countries[Statistics.Data.FavouriteCountry.First - 1].Flag;
+                    FavouriteCountryValue.text = Language.Countries[Statistics.Data.FavouriteCountry.First];
+                }
+            }
+            if (Statistics.Data.FavouriteIdeology != null)
+            {
+                if (Lib.Ideologies.Any(x => x.ID == Statistics.Data.FavouriteIdeology.First) == true)
+                {
+                    FavouriteIdeologyImage.sprite = Lib.Ideologies.First(x => x.ID == Statistics.Data.FavouriteIdeology.First).Sprite;
+                    // The ideology's display name is the first element of its language entry.
+                    FavouriteIdeologyValue.text = Language.Ideologies[Lib.Ideologies.First(x => x.ID == Statistics.Data.FavouriteIdeology.First).ID].Elements[0];
+                }
+            }
+            MoneySpentValue.text = Statistics.Data.MoneySpent.ToNumberString();
+            BlackMoneySpentValue.text = Statistics.Data.BlackMoneySpent.ToNumberString();
+            GamesPlayedValue.text = Statistics.Data.Games.ToNumberString();
+            GamesWonValue.text = Statistics.Data.GamesWon.ToNumberString();
+        }
+        internal override void RefreshLanguage()
+        {
+            TotalTurns.text = Language.Description.TotalTurns;
+            LongestGame.text = Language.Description.LongestGame;
+            Highscore.text = Language.Description.Highscore;
+            HighestPopulation.text = Language.Description.HighestPopulation;
+            HighestHappiness.text = Language.Description.HighestHappiness;
+            HighestBudget.text = Language.Description.HighestBudget;
+            MostVoters.text = Language.Description.MostVoters;
+            AverageDifficulty.text = Language.Description.AverageDifficulty;
+            FavouriteCountryName.text = Language.Description.FavouriteCountry;
+            FavouriteIdeologyName.text = Language.Description.FavouriteIdeology;
+            MoneySpentName.text = Language.Description.MoneySpent;
+            BlackMoneySpentName.text = Language.Description.BlackMoneySpent;
+            GamesPlayedName.text = Language.Description.GamesPlayed;
+            GamesWonName.text = Language.Description.GamesWon;
+            BackName.text = Language.System.Back.ToUpper();
+            if (loadedScript != Language.Current.Script.ID)
+            {
+                TotalTurns.font = Language.Bold;
+                LongestGame.font = Language.Bold;
+                Highscore.font = Language.Bold;
+                HighestPopulation.font = Language.Bold;
+                HighestHappiness.font = Language.Bold;
+                HighestBudget.font = Language.Bold;
+                MostVoters.font = Language.Bold;
+                AverageDifficulty.font = Language.Bold;
+                FavouriteCountryName.font = Language.Bold;
+                FavouriteIdeologyName.font = Language.Bold;
+                // Unlike the other value fields, the favourite country and ideology names use the
+                // bold font.
+                FavouriteCountryValue.font = Language.Bold;
+                FavouriteIdeologyValue.font = Language.Bold;
+                MoneySpentName.font = Language.Bold;
+                BlackMoneySpentName.font = Language.Bold;
+                GamesPlayedName.font = Language.Bold;
+                GamesWonName.font = Language.Bold;
+                BackName.font = Language.Bold;
+                loadedScript = Language.Current.Script.ID;
+            }
+        }
+        public void Back()
+        {
+            UI.Navigation.Move(this, UI.Direction.BACK, Lib.UI.Main);
+        }
+    }
+}
