@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using System.Diagnostics;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Type 0 logs, type 1 warns, type 2 logs an exception. The tag is always printed first.
@@ -148,7 +149,7 @@ public static void Clear() {
 				if (objects[i] != null) {
 					text = text + objects[i] + " | ";
 				} else {
-					text += "Null |";
+					text += "Null | ";
 				}
 			} else {
 				if (objects[i] != null) {

@@ -56,9 +56,8 @@ namespace Politics {
                     Prepare.SetActive(false);
                     View.SetActive(true);
 
-                    // This destroys only the element components, not their GameObjects, so earlier
-                    // rows stay under viewDirectory.
-                    if(Elements != null) { foreach(UICalendarPollElement element in Elements) { Destroy(element); } }
+                    // Earlier rows are destroyed with their GameObjects before new ones are drawn.
+                    if(Elements != null) { foreach(UICalendarPollElement element in Elements) { Destroy(element.gameObject); } }
                     switch(Poll.ID) {
                         case 1:
                             Elements = new List<UICalendarPollElement>();
@@ -94,14 +93,14 @@ namespace Politics {
                         case 3:
                             Elements = new List<UICalendarPollElement>();
                             // Row count follows floatData, and intData[i][0] must hold the party
-                            // for the same index. Elements are not added to the list here, so the
-                            // next refresh will not destroy them.
+                            // for the same index.
                             for(int i = 0; i < Poll.floatData.Count; i++) {
                                 UICalendarPollElement element = Instantiate(ElementPrefab, viewDirectory, false);
                                 element.PartyIcon.sprite = Instance.Country.Parties.Find(x => x.ID == Poll.intData[i][0]).ColorData.Party;
                                 element.Acronym.text = Instance.Country.Parties.Find(x => x.ID == Poll.intData[i][0]).Acronym;
                                 element.PercentageObject.SetActive(true);
                                 element.Percentage.text = Poll.floatData[i].ToString("F1") + "%";
+                                Elements.Add(element);
                             }
                             break;
                         case 4:

@@ -181,13 +181,12 @@ namespace Politics
                     yield return _Routine.Wait02;
                     if (Instance.Game.Calendar.currentWindow.currentPage is UICalendarPerson)
                     {
-                        // The upper bound is Count - 1, so which entries can be picked depends on
-                        // whether _Random.Range excludes its maximum.
-                        Instance.Game.Calendar.currentWindow.currentPage.Vote(_Random.Range(0, ((UICalendarPerson)Instance.Game.Calendar.currentWindow.currentPage).Element.Candidates.Count - 1));
+                        // _Random.Range excludes its maximum, so every candidate can be picked.
+                        Instance.Game.Calendar.currentWindow.currentPage.Vote(_Random.Range(0, ((UICalendarPerson)Instance.Game.Calendar.currentWindow.currentPage).Element.Candidates.Count));
                     }
                     else if (Instance.Game.Calendar.currentWindow.currentPage is UICalendarResearch)
                     {
-                        Instance.Game.Calendar.currentWindow.currentPage.Vote(_Random.Range(0, ((UICalendarResearch)Instance.Game.Calendar.currentWindow.currentPage).Element.Researches.Count - 1));
+                        Instance.Game.Calendar.currentWindow.currentPage.Vote(_Random.Range(0, ((UICalendarResearch)Instance.Game.Calendar.currentWindow.currentPage).Element.Researches.Count));
                     }
                     else
                     {

@@ -38,7 +38,7 @@ namespace Politics
 		[System.NonSerialized] private Vector2 SavedPosition = new Vector2(0, -30);
 		[System.NonSerialized] private float offsetX, offsetY;
 		[System.NonSerialized] internal bool RefreshStarted;
-		[System.NonSerialized] private int loadedLanguage;
+		[System.NonSerialized] private int loadedLanguage = -1;
 		[System.NonSerialized] protected int loadedScript;
 
 		internal bool isOpen {

@@ -1,0 +1,6 @@
+namespace Politics
+{
+	public class UIAbout : UIWindow
+	{
+	}
+}

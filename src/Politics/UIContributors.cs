@@ -1,0 +1,6 @@
+namespace Politics
+{
+	public class UIContributors : UIWindow
+	{
+	}
+}

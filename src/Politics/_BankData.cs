@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Politics
+{
+	public class _BankData : MonoBehaviour
+	{
+		public int ID;
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Politics
+{
+	public class _EventData : MonoBehaviour
+	{
+		public int ID;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Politics
+{
+	public class _HintData : MonoBehaviour
+	{
+		public int ID;
+		public string Text;
+	}
+}

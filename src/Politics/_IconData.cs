@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Politics
+{
+	public class _IconData : MonoBehaviour
+	{
+		public List<Sprite> Sprites;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Politics
+{
+	public class _MissionData : MonoBehaviour
+	{
+		public int ID;
+		public string Text;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Politics
+{
+	public class _OrganisationData : MonoBehaviour
+	{
+		public int ID;
+		public int[] Countries;
+	}
+}
