@@ -77,6 +77,11 @@ namespace Politics.Host
 			ui.Standard.DifficultyImages = new Image[3];
 			ui.Standard.DifficultyValues = new Text[3];
 			ui.Unlock.Features = new Text[3];
+			var slider = ui.Standard.TimeSlider = new GameObject("TimeSlider").AddComponent<Slider>();
+			slider.transform.SetParent(ui.Standard.transform, false);
+			slider.minValue = Instance.minYear;
+			slider.maxValue = Instance.maxYear;
+			slider.onValueChanged += x => ui.Standard.RefreshSlider();
 			var format = new GameObject("Format").AddComponent<UIFormat>();
 			format.transform.SetParent(ui.Unlock.transform, false);
 			format.Vertical = (RectTransform)new GameObject("Vertical").AddComponent<VerticalLayoutGroup>().transform;
@@ -94,6 +99,10 @@ namespace Politics.Host
 			var person = Player.Prefab<UICalendarPerson>();
 			person.Names = new Text[3];
 			person.Votes = new UIVote[3];
+			var referendum = Player.Prefab<UICalendarReferendum>();
+			referendum.Yes = Part<UIBar>(referendum);
+			referendum.No = Part<UIBar>(referendum);
+			Player.Prefab<UICalendarPoll>().Graph = Part<UIGraph>(Player.Prefab<UICalendarPoll>());
 			var pollElement = Player.Prefab<UICalendarPollElement>();
 			pollElement.Values = new Text[4];
 			pollElement.Sprites = new Image[4];
@@ -119,6 +128,16 @@ namespace Politics.Host
 			engine.Lib.LibHints = Content.Load<_HintData>("hints.tsv", content);
 			engine.Lib.LibIcons = Content.Load<_IconData>("icons.tsv", content);
 			engine.Lib.LibLanguages = Content.Load<_LanguageData>("languages.tsv", content);
+		}
+
+		/// <summary>
+		/// A part that sits inside its owner, where wiring would share one prefab.
+		/// </summary>
+		static T Part<T>(Component owner) where T : Component
+		{
+			var part = new GameObject(typeof(T).Name).AddComponent<T>();
+			part.transform.SetParent(owner.transform, false);
+			return part;
 		}
 
 		static CanvasGroup Group(string name, Transform canvas)

@@ -28,6 +28,7 @@ namespace Politics
 			Instance.Party.Alerts.Add(alert);
 			alert.Routine = Instance.Game.Alerts.Move(alert);
 			Main.Mono.StartCoroutine(alert.Routine);
+			Engine.Vibrate();
 		}
 	}
 }

@@ -221,7 +221,7 @@ namespace Politics
 				p.Supply += Laws.Count(x => x.Data.Parameter == p.ID);
 			}
 			// A few citizens a week turn to the ideology of the year.
-			foreach (_Person person in Persons.FindAll(x => x.Party == null && _Random.Probability(0.02f)))
+			foreach (_Person person in Persons.FindAll(x => x.Party == null && _Random.Probability(0.005f)))
 			{
 				person.IdeologyID = Instance.World.mainIdeologyID;
 			}

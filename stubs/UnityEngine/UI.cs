@@ -72,7 +72,9 @@ namespace UnityEngine.UI
 		float uMin, uMax = 1, uValue;
 		public float minValue { get { return uMin; } set { uMin = value; this.value = uValue; } }
 		public float maxValue { get { return uMax; } set { uMax = value; this.value = uValue; } }
-		public float value { get { return uValue; } set { uValue = Mathf.Clamp(value, uMin, uMax); } }
+		public float value { get { return uValue; } set { float v = Mathf.Clamp(value, uMin, uMax); if (v != uValue) { uValue = v; if (onValueChanged != null) onValueChanged(v); } } }
+		/// <summary>Stand-in for the slider's event: called when the value changes.</summary>
+		public System.Action<float> onValueChanged;
 	}
 
 	public class InputField : Selectable

@@ -15,15 +15,25 @@ namespace Politics.Tests
 	{
 		public static string Saves;
 
+		public static string Assets;
+
 		public static void Start(Action beforeStart = null)
 		{
 			Saves = Folder();
-			string assets = Folder();
-			Directory.CreateDirectory(Path.Combine(assets, "Images", "Screenshot"));
+			Assets = Folder();
+			Directory.CreateDirectory(Path.Combine(Assets, "Images", "Screenshot"));
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Saves);
-			Environment.SetEnvironmentVariable("UNITY_DATA_PATH", assets);
+			Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Assets);
 			Environment.SetEnvironmentVariable("UNITY_WWW_HOST", "127.0.0.1:1");
 			beforeStart?.Invoke();
+			Restart();
+		}
+
+		/// <summary>
+		/// Starts again on the same folders, as a new run of the host would.
+		/// </summary>
+		public static void Restart()
+		{
 			Player.Quiet = true;
 			Scenes.Start();
 			Program.Settle();
