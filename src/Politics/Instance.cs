@@ -47,7 +47,7 @@ namespace Politics
 			Directory.CreateDirectory(Folder);
 			if (string.IsNullOrEmpty(Data.Directory))
 			{
-				Data.Directory = Folder + DateTime.Now.ToString("yyyyMMddHHmmssfff") + Main.gameExtension;
+				Data.Directory = Folder + DateTime.Now.Ticks + Main.gameExtension;
 			}
 			Data.Build = Main.Build;
 			Data.Version = Main.savegameVersion;

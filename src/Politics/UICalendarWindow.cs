@@ -58,6 +58,19 @@ namespace Politics
 			}
 		}
 
+		/// <summary>
+		/// Withdraws a planned referendum, at a cost that falls as its week comes nearer.
+		/// </summary>
+		public void Withdraw()
+		{
+			var referendum = currentPage as UICalendarReferendum;
+			if (referendum && referendum.ID == 3)
+			{
+				Instance.Party.RemoveMoney(referendum.CostWithdraw);
+				referendum.Remove();
+			}
+		}
+
 		internal void SetPosition(int y)
 		{
 			yEnd = y;

@@ -90,6 +90,7 @@ namespace UnityEngine
 				if (s.Value != null) s.Value();
 				built = Roots.Where(g => g.uScene == scene).SelectMany(g => Parts(g, false)).ToList();
 				toWire.AddRange(built);
+				toWire.AddRange(prefabs.Values.Where(p => p).SelectMany(p => Parts(p.gameObject, false)));
 				WireAll();
 			}
 			finally
