@@ -143,6 +143,7 @@ namespace Politics
 				Statistics.Data.Games++;
 				World = new _World();
 				World.Initialize();
+				Statistics.Data.FavouriteIdeology.Add(Instance.Party.IdeologyID, 1);
 			}
 
 			/// <summary>

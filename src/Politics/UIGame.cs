@@ -110,6 +110,11 @@ namespace Politics
 			Instance.World.End();
 		}
 
+		public void ButtonClearAlerts()
+		{
+			Alerts.RemoveAll();
+		}
+
 		public void ButtonUnlock()
 		{
 			UI.Navigation.Move(this, UI.Direction.FORWARD, Lib.UI.Unlock);

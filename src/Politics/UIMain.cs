@@ -29,5 +29,6 @@ namespace Politics
 		public void ButtonSettings() { UI.Navigation.Move(this, UI.Direction.FORWARD, Lib.UI.Settings); }
 		public void ButtonStatistics() { UI.Navigation.Move(this, UI.Direction.FORWARD, Lib.UI.Statistics); }
 		public void ButtonUnlock() { UI.Navigation.Move(this, UI.Direction.FORWARD, Lib.UI.Unlock); }
+		public void ButtonNews() { UI.Navigation.Move(this, UI.Direction.FORWARD, Lib.UI.News); }
 	}
 }

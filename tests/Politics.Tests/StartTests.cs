@@ -86,6 +86,8 @@ namespace Politics.Tests
 					Thread.Sleep(5);
 				}
 				Assert.Equal(new[] { "device-7", "device-1001", "device-1002" }, Settings.Data.Genuine);
+				Game.Click("Main", "ButtonNews");
+				Assert.StartsWith("Changes from the site", Lib.UI.News.Text.text);
 				Game.Flush();
 				Settings.Load();
 				Assert.Contains("device-1002", Settings.Data.Genuine);
@@ -105,6 +107,8 @@ namespace Politics.Tests
 			});
 			Player.Frames(30);
 			Assert.Equal(new[] { "device-7" }, Settings.Data.Genuine);
+			Game.Click("Main", "ButtonNews");
+			Assert.Equal(File.ReadAllText(Path.Combine(Host.Content.Folder, "Changelog.txt")), Lib.UI.News.Text.text);
 			Assert.Empty(Player.Errors);
 		}
 	}

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Politics.Tests
@@ -15,7 +16,12 @@ namespace Politics.Tests
 			int population = country.Population, budget = country.Budget + country.BudgetBalance;
 			int money = Instance.Party.Money + Instance.Party.MoneyBalance;
 			int competitor = Instance.World.Countries[1].AI.Population;
+			Settings.Data.Rate = 1;
+			Player.Events.Clear();
 			Game.Click("Game", "Turn");
+			Assert.Same(Lib.UI.Rate, UI.Navigation.Current);
+			Assert.Contains("PlayOneShot Turn", Player.Events);
+			Game.Click("Rate", "Back");
 			Assert.Equal((2, 2, 1), (Instance.Turn, Instance.Week, Instance.Year));
 			Assert.NotEqual(population, country.Population);
 			Assert.Equal(budget, country.Budget);
@@ -92,13 +98,19 @@ namespace Politics.Tests
 			Host.Program.Settle();
 			Assert.Null(alert.Routine);
 			Assert.Same(alert, Assert.Single(Lib.UI.Game.Alerts.Elements).Alert);
-			Assert.Contains("Vibrate", UnityEngine.Player.Events);
+			Assert.Contains("Vibrate", Player.Events);
 			Game.Box("UIAlertsElement");
-			Assert.Equal(Lib.Hints.First(x => x.ID == alert.ID).Text, UnityEngine.Player.FindObjects<UIHint>().Last().Text.text);
+			Assert.Equal(Lib.Hints.First(x => x.ID == alert.ID).Text, Player.FindObjects<UIHint>().Last().Text.text);
 			Assert.Empty(Instance.Party.Alerts);
+			_Mission.Add(1, false);
+			_Mission.Add(2, true);
+			Host.Program.Settle();
+			Assert.Single(Lib.UI.Game.Alerts.Elements);
+			Game.Click("Game", "ButtonClearAlerts");
+			Assert.Equal(new[] { 1 }, Instance.Party.Alerts.Select(x => x.ID));
 			Settings.Data.Help = false;
 			_Hint.Add(3);
-			Assert.Empty(Instance.Party.Alerts);
+			Assert.Single(Instance.Party.Alerts);
 		}
 	}
 }
