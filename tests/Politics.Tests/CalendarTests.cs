@@ -49,7 +49,9 @@ namespace Politics.Tests
 			Assert.Equal(Instance.Country.PartiesActive.Select(x => x.ID).OrderBy(x => x), poll.intData.Select(x => x[0]).OrderBy(x => x));
 			Assert.Equal(Instance.Party.Voters, poll.floatData[poll.intData.FindIndex(x => x[0] == Instance.Party.ID)]);
 			Assert.Equal(4, Page().ID);
-			Assert.Equal(poll.intData.Count, Page().GetComponentsInChildren<UICalendarPollElement>().Count);
+			Page().Refresh();
+			UnityEngine.Player.Frame();
+			Assert.Equal(poll.intData.Count, ((UICalendarPoll)Page()).viewDirectory.childCount);
 			Game.Click("Game", "Turn");
 			Assert.Equal(4, Instance.Turn);
 		}

@@ -46,5 +46,24 @@ namespace Politics.Tests
 			Player.Frame();
 			Assert.True(File.Exists(Path.Combine(folder, "13.jpg")));
 		}
+
+		[Fact]
+		public void LogJoinsEntriesAndNamesNulls()
+		{
+			var output = new StringWriter();
+			TextWriter console = System.Console.Out;
+			System.Console.SetOut(output);
+			Player.Quiet = false;
+			try
+			{
+				Log.ENGINE(null, "x");
+			}
+			finally
+			{
+				System.Console.SetOut(console);
+				Player.Quiet = true;
+			}
+			Assert.Equal("ENGINE | Null | x", output.ToString().Trim());
+		}
 	}
 }
