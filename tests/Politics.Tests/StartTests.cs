@@ -26,6 +26,9 @@ namespace Politics.Tests
 			Game.Flush();
 			Assert.Same(Lib.UI.Main, UI.Navigation.Current);
 			Assert.True(Lib.UI.Main.isOpen);
+			Assert.Equal(1f, Player.FindObjects<Loading>().Single().Bar.fillAmount);
+			Assert.Equal("Engine", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+			Assert.True(Main.Engine.EventSystem.enabled);
 			Assert.Equal("NEW GAME", Lib.UI.Main.NewgameName.text);
 			Assert.Equal("Aldoria", Language.Countries[1]);
 			Assert.True(File.Exists(Path.Combine(Game.Saves, "version.locv")));
