@@ -90,7 +90,7 @@ namespace Politics.Tests
 				}
 				Assert.Equal(new[] { "device-7", "device-1001", "device-1002" }, Settings.Data.Genuine);
 				Game.Click("Main", "ButtonNews");
-				Assert.StartsWith("Changes from the site", Lib.UI.News.Text.text);
+				Assert.StartsWith("Changes (stand-in", Lib.UI.News.Text.text);
 				Game.Flush();
 				Settings.Load();
 				Assert.Contains("device-1002", Settings.Data.Genuine);
