@@ -83,7 +83,7 @@ namespace Politics.Tests
 					Environment.SetEnvironmentVariable("UNITY_WWW_HOST", "127.0.0.1:" + port);
 					Write(Path.Combine(Game.Saves, "settings.locsettings"), new Settings._Data { Version = Main.settingsVersion, Genuine = { "device-0999", "device-7" } });
 				});
-				for (int i = 0; i < 300 && !Settings.Data.Genuine.Contains("device-1001"); i++)
+				for (int i = 0; i < 2000 && !(Settings.Data.Genuine.Contains("device-1001") && UINews.Changelog.StartsWith("Changes (")); i++)
 				{
 					Player.Frame();
 					Thread.Sleep(5);
