@@ -198,8 +198,8 @@ namespace Politics
 		}
 
 		/// <summary>
-		/// Population grows with happiness above 50 and shrinks below; happiness follows the sign
-		/// of the budget balance; the budget and party money take their balances.
+		/// The budget and party money take the week's balances; population grows with happiness
+		/// above 50 and shrinks below; happiness follows the sign of the budget balance.
 		/// </summary>
 		internal IEnumerator EndWeek()
 		{
@@ -213,9 +213,13 @@ namespace Politics
 				}
 				yield break;
 			}
+			Budget += BudgetBalance;
+			foreach (_Party party in Parties)
+			{
+				party.Money += party.MoneyBalance;
+			}
 			Population += Population * (Happiness - 50) / 5000;
 			Happiness = Math.Clamp(Happiness + (BudgetBalance >= 0 ? 1 : -1), 0, 100);
-			Budget += BudgetBalance;
 			foreach (_Parameter p in Parameters)
 			{
 				p.Supply += Laws.Count(x => x.Data.Parameter == p.ID);
@@ -231,10 +235,6 @@ namespace Politics
 			}
 			RefreshVoters();
 			RefreshIdeologies();
-			foreach (_Party party in Parties)
-			{
-				party.Money += party.MoneyBalance;
-			}
 			yield return null;
 		}
 

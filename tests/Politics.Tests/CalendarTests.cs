@@ -148,13 +148,14 @@ namespace Politics.Tests
 			PlayTo(20);
 			var election = Assert.IsType<_Election>(Week(20).Element);
 			Assert.Equal(System.Math.Min(3, Instance.Country.Parliament.Parties.Count), election.Candidates.Count);
+			int seated = Instance.Country.Parliament.Plenary.Seats.Count(x => x.Person != null && x.Person.Party == Instance.Party);
 			Game.Click("UICalendarPerson", "Vote", "2");
 			Assert.True(election.Checked);
 			int winner = election.displayValues.IndexOf(election.displayValues.Max());
 			Assert.Same(election.Candidates[winner], Instance.Country.Parliament.Government.President);
 			Assert.Equal(_Person._Degree.President, election.Candidates[winner].Degree);
 			Assert.Same(election.Candidates[winner], Instance.Country.Parliament.Government.SeatPresident.Person);
-			Assert.Equal(Instance.Party.Lawmakers.Count(x => x.Seat != null), election.Data[2].Lawmakers.Count(x => x.Party == Instance.Party));
+			Assert.Equal(seated, election.Data[2].Lawmakers.Count(x => x.Party == Instance.Party));
 		}
 
 		static System.Collections.Generic.IEnumerable<T> Shown<T>() where T : UnityEngine.Component
