@@ -71,6 +71,10 @@ namespace Politics.Host
 		public static void Click(string[] args)
 		{
 			Component window = Find(args[0]);
+			if (!window.gameObject.activeInHierarchy)
+			{
+				throw new ArgumentException(args[0] + " is not shown");
+			}
 			MethodInfo method = window.GetType().GetMethod(args[1]) ?? throw new ArgumentException(window.GetType().Name + " has no button " + args[1]);
 			string arg = args.Length > 2 ? args[2] : null;
 			object[] parameters = new object[0];

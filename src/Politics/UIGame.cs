@@ -115,6 +115,11 @@ namespace Politics
 			Alerts.RemoveAll();
 		}
 
+		public void ButtonPause()
+		{
+			UI.Navigation.Move(this, UI.Direction.FORWARD, Lib.UI.Pause);
+		}
+
 		public void ButtonUnlock()
 		{
 			UI.Navigation.Move(this, UI.Direction.FORWARD, Lib.UI.Unlock);

@@ -31,6 +31,12 @@ namespace Politics.Tests
 			Game.Click("Game", "Turn");
 			Assert.Equal(3, Instance.Turn);
 			Assert.Equal(3, Lib.UI.Game.Calendar.Simple.Elements[0].Week.ID);
+			Game.Click("Game", "ButtonPause");
+			Game.Click("Pause", "ButtonMenu");
+			Game.Click("Main", "ButtonLoadgame");
+			Game.Click("Loadgame", "Pick", "0");
+			Assert.Equal(3, Instance.Turn);
+			Assert.Equal(4, Instance.Game.PlenaryDirectory.childCount);
 		}
 
 		[Fact]
