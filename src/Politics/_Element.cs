@@ -10,8 +10,13 @@ namespace Politics
 	[System.Serializable]
 	public abstract class _Element
 	{
-		internal bool Checked;
+		private bool done;
 		internal bool Started;
+
+		/// <summary>
+		/// A slot with nothing planned has nothing to check.
+		/// </summary>
+		internal bool Checked { get { return done || !Planned; } set { done = value; } }
 		[System.NonSerialized] private IEnumerator routine;
 
 		/// <summary>

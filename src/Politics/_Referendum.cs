@@ -35,7 +35,6 @@ namespace Politics
 		{
 			if (!Planned)
 			{
-				Checked = true;
 				return;
 			}
 			_Country country = Instance.Country;

@@ -70,6 +70,9 @@ namespace Politics.Tests
 			Assert.Equal((1, 5), (Instance.Turn, Instance.Party.Money));
 			Assert.False(Week(3).Element.Planned);
 			Assert.Equal(UI.DisabledColor, Lib.UI.Game.TurnImage.color);
+			Lib.UI.Game.Calendar.currentWindow.Close();
+			PlayTo(3);
+			Assert.Equal(4, Instance.Turn);
 		}
 
 		[Fact]
