@@ -65,32 +65,25 @@ namespace Politics.Host
 				window.SetActive(field.Name == "Main" || field.Name == "Debug");
 			}
 			ui.Debug.enabled = false;
-			foreach (var part in new[] { typeof(UICalendar), typeof(UICalendarSimple), typeof(UIAlerts) })
-			{
-				var child = new GameObject(part.Name);
-				child.transform.SetParent(ui.Game.transform, false);
-				child.AddComponent(part);
-			}
+			Part<UICalendar>(ui.Game);
+			Part<UICalendarSimple>(ui.Game);
+			Part<UIAlerts>(ui.Game);
 			ui.Game.VerticalScale = new RectTransform[1];
 			ui.Game.MainScale = new RectTransform[1];
 			ui.Game.ShiftScale = new RectTransform[1];
 			ui.Standard.DifficultyImages = new Image[3];
 			ui.Standard.DifficultyValues = new Text[3];
 			ui.Unlock.Features = new Text[3];
-			var slider = ui.Standard.TimeSlider = new GameObject("TimeSlider").AddComponent<Slider>();
-			slider.transform.SetParent(ui.Standard.transform, false);
+			var slider = ui.Standard.TimeSlider = Part<Slider>(ui.Standard);
 			slider.minValue = Instance.minYear;
 			slider.maxValue = Instance.maxYear;
 			slider.onValueChanged += x => ui.Standard.RefreshSlider();
-			var format = new GameObject("Format").AddComponent<UIFormat>();
-			format.transform.SetParent(ui.Unlock.transform, false);
-			format.Vertical = (RectTransform)new GameObject("Vertical").AddComponent<VerticalLayoutGroup>().transform;
-			format.Vertical.SetParent(format.transform, false);
+			var format = ui.Unlock.Format = Part<UIFormat>(ui.Unlock);
+			format.Vertical = (RectTransform)Part<VerticalLayoutGroup>(format).transform;
 			format.Vertical.sizeDelta = new Vector2(600, 0);
 			format.Line = Player.Prefab<HorizontalLayoutGroup>().gameObject;
 			format.Text = Player.Prefab<Text>().gameObject;
 			format.Image = Player.Prefab<Image>().gameObject;
-			ui.Unlock.Format = format;
 
 			var research = Player.Prefab<UICalendarResearch>();
 			research.Researches = new UIResearchElement[3];
