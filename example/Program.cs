@@ -103,7 +103,8 @@ namespace Politics.Host
 		/// </summary>
 		public static void Box(string[] args)
 		{
-			Component box = Shown(args[0]).ElementAt(args.Length > 1 ? int.Parse(args[1]) : 0);
+			int n = args.Length > 1 ? int.Parse(args[1]) : 0;
+			Component box = Shown(args[0]).ElementAtOrDefault(n) ?? throw new ArgumentException("no " + args[0] + " " + n + " is shown");
 			box.GetType().GetMethod("Click").Invoke(box, null);
 		}
 
