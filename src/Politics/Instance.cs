@@ -56,7 +56,7 @@ namespace Politics
 				new BinaryFormatter().Serialize(file, Data);
 			}
 			Saves.RemoveAll(x => x.Directory == Data.Directory);
-			Saves.Insert(0, Data);
+			Saves.Insert(0, Data.DeepClone());
 		}
 
 		/// <summary>

@@ -238,7 +238,7 @@ namespace Politics {
         }
         /// <summary>
         /// Proposing a tax law costs the party a random 0.5 to 1.2 in voters. The new referendum
-        /// replaces this week's entry.
+        /// replaces this week's entry, and the party pays the money cost of 20.
         /// </summary>
         internal void Confirm() {
             switch(Element.Mode) {
@@ -251,6 +251,7 @@ namespace Politics {
                     break;
             }
             Instance.Country.Calendar.Add(new _Referendum(Element.Mode, prepareLaw, Instance.Party.Leader), Window.Week.Turn, _Calendar.Mode.Replace);
+            Instance.Party.RemoveMoney(20);
             Window.Close();
             Instance.Save(Instance._Type.Auto);
         }

@@ -89,6 +89,7 @@ namespace Politics
 				Calendar.currentWindow = null;
 				Calendar.SelectedConfirm = null;
 				Calendar.SelectedRequirements = null;
+				Calendar.Game.Refresh();
 				Calendar.Game.RefreshTurn();
 			}
 		}

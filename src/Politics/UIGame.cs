@@ -48,10 +48,14 @@ namespace Politics
 		}
 
 		/// <summary>
-		/// Removes the chamber of an earlier game.
+		/// Removes the calendar window and the chamber of an earlier game.
 		/// </summary>
 		internal void Clear()
 		{
+			if (Calendar.currentWindow)
+			{
+				Calendar.currentWindow.Close();
+			}
 			foreach (Transform child in PlenaryDirectory)
 			{
 				Destroy(child.gameObject);

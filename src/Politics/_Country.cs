@@ -199,13 +199,14 @@ namespace Politics
 
 		/// <summary>
 		/// The budget and party money take the week's balances; population grows with happiness
-		/// above 50 and shrinks below; happiness follows the sign of the budget balance.
+		/// above 50, up to the largest int, and shrinks below; happiness follows the sign of the
+		/// budget balance.
 		/// </summary>
 		internal IEnumerator EndWeek()
 		{
 			if (this != Instance.Country)
 			{
-				AI.Population += AI.Population * (AI.Happiness - 50) / 5000;
+				AI.Population = (int)Math.Min(int.MaxValue, AI.Population + (long)AI.Population * (AI.Happiness - 50) / 5000);
 				AI.Happiness = Math.Clamp(AI.Happiness + _Random.Range(-1, 2), 0, 100);
 				foreach (List<int> p in AI.Parameters)
 				{
@@ -218,7 +219,7 @@ namespace Politics
 			{
 				party.Money += party.MoneyBalance;
 			}
-			Population += Population * (Happiness - 50) / 5000;
+			Population = (int)Math.Min(int.MaxValue, Population + (long)Population * (Happiness - 50) / 5000);
 			Happiness = Math.Clamp(Happiness + (BudgetBalance >= 0 ? 1 : -1), 0, 100);
 			foreach (_Parameter p in Parameters)
 			{

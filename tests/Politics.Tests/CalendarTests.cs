@@ -39,6 +39,7 @@ namespace Politics.Tests
 			int money = Instance.Party.Money;
 			Game.Click("Game", "Turn");
 			Assert.Equal((1, money - 18, 18L), (Instance.Turn, Instance.Party.Money, Statistics.Data.MoneySpent));
+			Assert.StartsWith(money - 18 + " (", Lib.UI.Game.MoneyValue.text);
 			var poll = Assert.IsType<_Poll>(Week(3).Element);
 			Assert.Equal((3, 18), (poll.ID, poll.Expenditure));
 			Assert.NotNull(Instance.Data.Directory);
@@ -111,15 +112,17 @@ namespace Politics.Tests
 			Game.Box("UILawBox", 0);
 			Game.Click("UILaw", "Confirm");
 			float voters = Instance.Party.Voters;
+			int money = Instance.Party.Money;
 			Game.Click("Game", "Turn");
+			Assert.Equal(money - 20, Instance.Party.Money);
 			var referendum = Assert.IsType<_Referendum>(Week(5).Element);
 			Assert.Equal(6, referendum.Law.ID);
 			Assert.InRange(voters - Instance.Party.Voters, 0.5f, 1.2f);
 			Game.Box("UICalendarElement", 4);
 			Assert.Equal(3, Page().ID);
-			int money = Instance.Party.Money;
 			Lib.UI.Game.Calendar.currentWindow.Withdraw();
-			Assert.Equal(money - 70, Instance.Party.Money);
+			Assert.Equal(money - 90, Instance.Party.Money);
+			Assert.StartsWith(money - 90 + " (", Lib.UI.Game.MoneyValue.text);
 			Assert.Null(Week(5).Element);
 		}
 
@@ -128,8 +131,10 @@ namespace Politics.Tests
 		{
 			Game.Start();
 			Game.NewGame();
+			Instance.Country.Researches.AddRange(new[] { 1, 2, 3 }.Select(x => new _Research(x)));
 			PlayTo(8);
 			var vote = Assert.IsType<_VoteResearch>(Week(8).Element);
+			Assert.Equal(new[] { 4, 5 }, vote.Researches.Select(x => x.ID).OrderBy(x => x));
 			Assert.Equal(2, Page().ID);
 			Game.Click("UICalendarResearch", "Vote", "1");
 			Game.Click("UICalendarResearch", "Vote", "0");
@@ -138,7 +143,7 @@ namespace Politics.Tests
 			Assert.Equal(seated.Count, vote.displayValues.Sum());
 			Assert.All(seated.Where(x => x.Party == Instance.Party), x => Assert.Contains(x, vote.Data[1].Lawmakers));
 			int winner = vote.displayValues.IndexOf(vote.displayValues.Max());
-			Assert.Equal(vote.Researches[winner].ID, Instance.Country.Researches.Single().ID);
+			Assert.Equal(vote.Researches[winner].ID, Instance.Country.Researches[3].ID);
 			Game.Click("Game", "Turn");
 			Assert.Equal(9, Instance.Turn);
 		}

@@ -31,11 +31,18 @@ namespace Politics.Tests
 			Game.Click("Game", "Turn");
 			Assert.Equal(3, Instance.Turn);
 			Assert.Equal(3, Lib.UI.Game.Calendar.Simple.Elements[0].Week.ID);
+			int money = Instance.Party.Money;
+			Instance.Party.Money = 5;
+			Lib.UI.Game.Calendar.Open(Instance.Country.Calendar.Year.Weeks[15]);
+			Game.Click("UICalendarPoll", "OpenPolls");
+			Game.Box("UIPollBox", 0);
 			Game.Click("Game", "ButtonPause");
 			Game.Click("Pause", "ButtonMenu");
 			Game.Click("Main", "ButtonLoadgame");
 			Game.Click("Loadgame", "Pick", "0");
-			Assert.Equal(3, Instance.Turn);
+			Assert.Equal((3, money), (Instance.Turn, Instance.Party.Money));
+			Assert.Null(Lib.UI.Game.Calendar.currentWindow);
+			Assert.Equal("TURN", Lib.UI.Game.TurnName.text);
 			Assert.Equal(4, Instance.Game.PlenaryDirectory.childCount);
 		}
 

@@ -13,6 +13,9 @@ namespace Politics.Tests
 			Game.Start();
 			Game.NewGame();
 			_Country country = Instance.Country;
+			country.Population = 2140000000;
+			Instance.World.Countries[1].AI.Population = 43000000;
+			country.Happiness = Instance.World.Countries[1].AI.Happiness = 100;
 			int population = country.Population, budget = country.Budget + country.BudgetBalance;
 			int money = Instance.Party.Money + Instance.Party.MoneyBalance;
 			int competitor = Instance.World.Countries[1].AI.Population;
@@ -23,10 +26,10 @@ namespace Politics.Tests
 			Assert.Contains("PlayOneShot Turn", Player.Events);
 			Game.Click("Rate", "Back");
 			Assert.Equal((2, 2, 1), (Instance.Turn, Instance.Week, Instance.Year));
-			Assert.NotEqual(population, country.Population);
+			Assert.Equal(int.MaxValue, country.Population);
 			Assert.Equal(budget, country.Budget);
 			Assert.Equal(money, Instance.Party.Money);
-			Assert.NotEqual(competitor, Instance.World.Countries[1].AI.Population);
+			Assert.Equal(43430000, Instance.World.Countries[1].AI.Population);
 			Assert.Equal(2, Lib.UI.Game.Calendar.Simple.Elements[0].Week.ID);
 			Assert.Null(Instance.RTurn);
 			Game.Flush();
