@@ -111,9 +111,11 @@ public static void Clear() {
 	MethodInfo method = type.GetMethod("Clear", BindingFlags.Static | BindingFlags.Public);
 	method.Invoke(null, null);
 }
+	private static Texture2D drawTexture;
 	public static void DRAW(float x, float y, float width, float height) {
-	// Creates a new 10x10 texture on every call.
-	DRAW(x, y, width, height, new Texture2D(10, 10, TextureFormat.Alpha8, false));
+	// One 10x10 texture, made on the first call, serves every call.
+	if (drawTexture == null) { drawTexture = new Texture2D(10, 10, TextureFormat.Alpha8, false); }
+	DRAW(x, y, width, height, drawTexture);
 }	public static void DRAW(float x, float y, float width, float height, Texture2D texture) {
 		GUI.DrawTexture(new Rect(x, y, width, height), texture);
 		Write(0, Insert(new object[]{x, y, width, height}, new object[]{"DRAW"}));
@@ -199,7 +201,7 @@ public static void Clear() {
 	// MEASURE
 	// ######################################################################################
 	private static Stopwatch measure = new Stopwatch();
-	private static int past;
+	private static long past;
 	/// <summary>
 	/// Measure(0) restarts. Every other n logs the elapsed time and the change since the previous
 	/// call.
@@ -210,8 +212,8 @@ public static void Clear() {
 			measure.Start();
 			past = 0;
 		} else {
-			Write(0, Insert(new object[]{n, measure.Elapsed.Milliseconds + "ms (" + (measure.Elapsed.Milliseconds - past) + "ms)"}, new object[]{"MEASURE"}));
-			past = measure.Elapsed.Milliseconds;
+			Write(0, Insert(new object[]{n, measure.ElapsedMilliseconds + "ms (" + (measure.ElapsedMilliseconds - past) + "ms)"}, new object[]{"MEASURE"}));
+			past = measure.ElapsedMilliseconds;
 		}
 	}
 }

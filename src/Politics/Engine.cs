@@ -129,8 +129,8 @@ namespace Politics {
 		// 0. SCREENSHOT
 		public static void Screenshot() {
 			if (Application.isPlaying) {
-				// Screenshot names must be whole numbers, and the next one is the highest plus
-				// one. Any other .jpg in the folder makes int.Parse throw. 3 is the size
+				// Screenshot names are whole numbers, and the next one is the highest plus
+				// one. Any other .jpg in the folder counts as 0. 3 is the size
 				// multiplier.
 				string[] files = Directory.GetFiles(Application.dataPath + "/Images/Screenshot/", "*.jpg");
 				int a = 1;
@@ -138,7 +138,7 @@ namespace Politics {
 					int[] array = new int[files.Length];
 					for (int i = 0; i < files.Length; i++) {
 						Log.ENGINE(Path.GetFileNameWithoutExtension(files[i]));
-						array[i] = int.Parse(Path.GetFileNameWithoutExtension(files[i]));
+						int.TryParse(Path.GetFileNameWithoutExtension(files[i]), out array[i]);
 					}
 					a = array.OrderByDescending(x => x).FirstOrDefault() + 1;
 				}

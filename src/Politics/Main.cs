@@ -165,8 +165,8 @@ namespace Politics
 				FileStream File;
 				if (System.IO.File.Exists(p)) File = System.IO.File.Create(p);
 				else File = System.IO.File.Create(p);
-				Format.Serialize(File, Data);
-				File.Close();
+				try { Format.Serialize(File, Data); }
+				finally { File.Close(); }
 			});
 		}
 
@@ -312,7 +312,7 @@ namespace Politics
 				}
 				else
 				{
-					Elements.Add(new List<int> { id, 1 });
+					Elements.Add(new List<int> { id, add });
 				}
 			}
 
@@ -399,8 +399,8 @@ namespace Politics
 				FileStream File;
 				if (System.IO.File.Exists(p)) File = System.IO.File.Create(p);
 				else File = System.IO.File.Create(p);
-				Format.Serialize(File, Data);
-				File.Close();
+				try { Format.Serialize(File, Data); }
+				finally { File.Close(); }
 			});
 		}
 

@@ -56,8 +56,10 @@ namespace Politics {
                     Prepare.SetActive(false);
                     View.SetActive(true);
 
-                    // Earlier rows are destroyed with their GameObjects before new ones are drawn.
+                    // Earlier rows and law boxes are destroyed with their GameObjects before new ones
+                    // are drawn.
                     if(Elements != null) { foreach(UICalendarPollElement element in Elements) { Destroy(element.gameObject); } }
+                    foreach(UILawBox box in viewDirectory.GetComponentsInChildren<UILawBox>()) { Destroy(box.gameObject); }
                     switch(Poll.ID) {
                         case 1:
                             Elements = new List<UICalendarPollElement>();

@@ -202,7 +202,8 @@ namespace Politics {
                         prepareLaw  = box.Law;
 
                         // For writing, the first available amendment is attached automatically.
-                        // Choosing the same law again adds another amendment.
+                        // Each opening of the list holds new law objects, so choosing the same law
+                        // again attaches one amendment, not another.
                         if(Element.Mode == _Law._Mode.Write && Instance.Country.AvailableAmendments(prepareLaw).Count > 0) {
                             _Amendment amendment    = Instance.Country.AvailableAmendments(prepareLaw)[0];
                             prepareLaw.Amendments.Add(amendment);

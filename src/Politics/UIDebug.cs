@@ -69,8 +69,8 @@ namespace Politics
                 GUILayout.BeginHorizontal();
                 inputKey = GUILayout.TextField(inputKey, GUILayout.Width(150), GUILayout.Height(60));
                 // Runs the UIGame.Keys entry named by the typed text; a name not in the dictionary
-                // throws.
-                if (GUILayout.Button("OK", GUILayout.Width(150), GUILayout.Height(60)) && inputKey.Length > 0)
+                // runs nothing.
+                if (GUILayout.Button("OK", GUILayout.Width(150), GUILayout.Height(60)) && inputKey.Length > 0 && UIGame.Keys.ContainsKey(inputKey))
                 {
                     UIGame.Keys[inputKey]();
                 }

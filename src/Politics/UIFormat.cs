@@ -46,6 +46,7 @@ namespace Politics
 			float hSpacing = Line.GetComponent<HorizontalLayoutGroup>().spacing;
 			RectTransform currentLine = Instantiate(Line, Vertical, false).GetComponent<RectTransform>();
 			foreach (string word in words) {
+				GameObject icon = null;
 				if (word.Length > 0 && word[0] == '$' && word.Length > 1) {
 					int space = 2;
 					string number = string.Empty;
@@ -90,6 +91,7 @@ namespace Politics
 						// A trailing comma on an icon token is drawn as its own ", " Text so the
 						// punctuation stays on the icon's row.
 						if (word.Last() == ',') {
+							icon = g;
 							g = Instantiate(Text, currentLine, false);
 							g.GetComponent<Text>().text = ", ";
 							if (ExampleText != null) {
@@ -149,8 +151,9 @@ namespace Politics
 					currentLine = Instantiate(Line, Vertical, false).GetComponent<RectTransform>();
 					currentLine.GetComponent<HorizontalLayoutGroup>().padding.top = LinePadding.top;
 					currentLine.GetComponent<HorizontalLayoutGroup>().padding.bottom = LinePadding.bottom;
-					// The overflowing element is reparented, so the previous row never exceeds the
-					// width by more than it.
+					// The overflowing element, with the icon before its comma, is reparented, so the
+					// previous row never exceeds the width by more than it.
+					if (icon != null) { icon.transform.SetParent(currentLine); }
 					g.transform.SetParent(currentLine);
 					totalWidth = currentWidth;
 				}

@@ -31,11 +31,11 @@ namespace Politics
         {
             // SetDifficulty also saves, so every refresh writes the settings once.
             SetDifficulty((int)Settings.Data.Standard.Difficulty.Main);
-            // The value is set before the bounds, so a stored year outside the old slider range is
-            // clamped by the slider when the bounds change.
-            TimeSlider.value = Settings.Data.Standard.startYear;
+            // The bounds are set before the value, so the stored year is clamped to minYear..maxYear
+            // and not to the slider's earlier range.
             TimeSlider.minValue = Instance.minYear;
             TimeSlider.maxValue = Instance.maxYear;
+            TimeSlider.value = Settings.Data.Standard.startYear;
             NationName.text = Language.Countries[Settings.Data.Standard.CountryID];
             // Lib.Countries is indexed by ID minus one, while Language.Countries is keyed by the
             // ID itself; country 1 is Lib.Countries[0].
@@ -126,8 +126,13 @@ namespace Politics
         }
         public void OnEditEnd()
         {
-            // Clamps the typed year to minYear..maxYear. int.Parse throws on empty or non-numeric
-            // text.
+            // Clamps the typed year to minYear..maxYear; empty or non-numeric text is replaced by the
+            // slider's year.
+            int A;
+            if (int.TryParse(TimeInput.text, out A) == false)
+            {
+                TimeInput.text = TimeSlider.value.ToString("F0");
+            }
             if (int.Parse(TimeInput.text) < Instance.minYear)
             {
                 TimeInput.text = Instance.minYear.ToString();

@@ -314,7 +314,7 @@ namespace Politics
 
 		/// <summary>
 		/// Same filling as Refresh but without clearing first, so it only fills seats that are
-		/// already vacant.
+		/// already vacant, with lawmakers who hold no seat yet.
 		/// </summary>
 		internal void HardRefresh()
 		{
@@ -324,6 +324,10 @@ namespace Politics
 				int count = party.Lawmakers.Count;
 				for (int i = 0; i < count; i++)
 				{
+					if (Seats.Exists(a => a.Person == party.Lawmakers[i]))
+					{
+						continue;
+					}
 					if (Seats.Exists(a => a.Person == null))
 					{
 						var seat = Seats.Find(a => a.Person == null);

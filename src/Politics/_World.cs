@@ -338,7 +338,7 @@ namespace Politics {
 			// BENCHMARK OLD
 			if (UIDebug.Record) {
 				Engine.BenchmarkTurn = Log.Stop();
-				Engine.Benchmark.Insert(0, (float)Engine.BenchmarkTurn.Milliseconds);
+				Engine.Benchmark.Insert(0, (float)Engine.BenchmarkTurn.TotalMilliseconds);
 				// Newest timing first, capped at 45 entries.
 				if (Engine.Benchmark.Count > 45) {
 					Engine.Benchmark.RemoveAt(Engine.Benchmark.Count -1);

@@ -58,6 +58,23 @@ namespace Politics.Tests
 		}
 
 		[Fact]
+		public void LawPollRedrawsItsLawsOnce()
+		{
+			Game.Start();
+			Game.NewGame();
+			Game.Box("UICalendarElement", 2);
+			Game.Click("UICalendarPoll", "OpenPolls");
+			Game.Box("UIPollBox", 3);
+			Game.Click("Game", "Turn");
+			PlayTo(3);
+			var page = (UICalendarPoll)Page();
+			Assert.Equal((4, 4), (page.ID, page.Poll.ID));
+			page.Refresh();
+			UnityEngine.Player.Frame();
+			Assert.Equal(page.Poll.intData.Count, page.viewDirectory.childCount);
+		}
+
+		[Fact]
 		public void PollWithoutMoneyIsRefused()
 		{
 			Game.Start();

@@ -47,6 +47,8 @@ namespace Politics.Tests
 		{
 			Game.Start();
 			Game.Click("Main", "ButtonSettings");
+			Assert.Same(Language.Bold, Lib.UI.Settings.BatteryName.font);
+			Assert.Same(Language.Bold, Lib.UI.Settings.FullscreenName.font);
 			Game.Click("Settings", "ButtonLanguage");
 			Assert.Equal(new[] { "English", "Italiano" }, Lib.UI.Languages.Directory.GetComponentsInChildren<Text>().Select(x => x.text));
 			Game.Click("Languages", "Pick", "1");

@@ -50,6 +50,8 @@ namespace Politics.Tests
 			Game.Click("Standard", "RefreshSlider", "TimeSlider=1950");
 			Assert.Equal(1950, Settings.Data.Standard.startYear);
 			Assert.Equal(1, Settings.Data.Standard.startWeek);
+			Game.Click("Standard", "OnEditEnd", "TimeInput=");
+			Assert.Equal(("1950", 1950), (Lib.UI.Standard.TimeInput.text, Settings.Data.Standard.startYear));
 		}
 
 		[Fact]
