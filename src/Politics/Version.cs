@@ -7,8 +7,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 namespace Politics
 {
 	/// <summary>
-	/// Stores a format number on disk and wipes saved game data when it is older than 20 or
-	/// unreadable.
+	/// Stores a format number on disk and wipes saved game data when it is older than
+	/// Main.resetVersion or unreadable.
 	/// </summary>
 	public class Version
 	{
@@ -29,7 +29,7 @@ namespace Politics
 				try {
 					fileStream = File.Open(Path, FileMode.Open);
 					Data = (_Data)binaryFormatter.Deserialize(fileStream);
-					if (Data.ID < 20) {
+					if (Data.ID < Main.resetVersion) {
 						Log.WARNING("COMPLETE TRIGGERED WIPE");
 						Wipe();
 					}
@@ -44,14 +44,14 @@ namespace Politics
 					}
 				}
 			}
-			// Always rewrites the file with the current number 20, so a wipe happens only once.
+			// Always rewrites the file with Main.resetVersion, so a wipe happens only once.
 			Save();
 		}
 
 		private static void Save ()
 		{
 			Data = new _Data();
-			Data.ID = 20;
+			Data.ID = Main.resetVersion;
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
 			FileStream fileStream;
 			if (File.Exists(Path)) {
@@ -91,7 +91,7 @@ namespace Politics
 
 		internal static string Path {
 			get {
-				return Application.persistentDataPath + "/version.locv";
+				return Application.persistentDataPath + "/version" + Main.versionExtension;
 			}
 		}
 	}
