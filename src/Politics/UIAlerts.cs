@@ -69,7 +69,7 @@ namespace Politics
 			alert.Button.interactable = false;
 			alert.Initialize(a);
 			RectTransform transform = alert.GetComponent<RectTransform>();
-			float width = 720f;
+			float width = UI.refWidth;
 			float speed = width * 1.8f;
 			float pos = transform.localPosition.x;
 

@@ -19,7 +19,7 @@ namespace Politics {
         /// Visible cell count grows with UI.wh, with a minimum of 6.
         /// </summary>
         internal static int Number          { get { return Mathf.Max(6, _Math.RoundDown(UI.wh * 12f)); } }
-        private static float referenceSize  { get { return Mathf.Max(720f, UI.wh * 1280f); } }
+        private static float referenceSize  { get { return Mathf.Max(UI.refWidth, UI.wh * UI.refHeight); } }
         /// <summary>
         /// Shrinks the normal cell so that Number-1 cells plus one cell 1.3 times wider fit the
         /// reference width. For example, 720 wide with 6 cells gives 144 - 31.2 = 112.8.
