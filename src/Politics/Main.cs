@@ -186,9 +186,9 @@ namespace Politics
 						Data = new _Data();
 					}
 				}
-				catch (System.Exception hata)
+				catch (System.Exception e)
 				{
-					Log.WARNING("SETTINGS RESET | " + hata);
+					Log.WARNING("SETTINGS RESET | " + e);
 					Data = new _Data();
 				}
 				finally
@@ -366,9 +366,9 @@ namespace Politics
 						Data = new _Data();
 					}
 				}
-				catch (System.Exception hata)
+				catch (System.Exception e)
 				{
-					Log.WARNING("STATISTICS RESET | " + hata);
+					Log.WARNING("STATISTICS RESET | " + e);
 					Data = new _Data();
 				}
 				finally
