@@ -162,9 +162,7 @@ namespace Politics
 			_Thread.Run(() =>
 			{
 				BinaryFormatter Format = new BinaryFormatter();
-				FileStream File;
-				if (System.IO.File.Exists(p)) File = System.IO.File.Create(p);
-				else File = System.IO.File.Create(p);
+				FileStream File = System.IO.File.Create(p);
 				try { Format.Serialize(File, Data); }
 				finally { File.Close(); }
 			});
@@ -396,9 +394,7 @@ namespace Politics
 			_Thread.Run(() =>
 			{
 				BinaryFormatter Format = new BinaryFormatter();
-				FileStream File;
-				if (System.IO.File.Exists(p)) File = System.IO.File.Create(p);
-				else File = System.IO.File.Create(p);
+				FileStream File = System.IO.File.Create(p);
 				try { Format.Serialize(File, Data); }
 				finally { File.Close(); }
 			});

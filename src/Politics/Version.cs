@@ -53,13 +53,7 @@ namespace Politics
 			Data = new _Data();
 			Data.ID = Main.resetVersion;
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
-			FileStream fileStream;
-			if (File.Exists(Path)) {
-				fileStream = File.Create(Path);
-			}
-			else {
-				fileStream = File.Create(Path);
-			}
+			FileStream fileStream = File.Create(Path);
 			binaryFormatter.Serialize(fileStream, Data);
 			fileStream.Close();
 		}
