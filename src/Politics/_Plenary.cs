@@ -151,7 +151,7 @@ namespace Politics
 					d.rowOffset = 40f;
 					d.rowSize = 600;
 					d.columns = 7;
-					d.columsOffset = -260f;
+					d.columnsOffset = -260f;
 					d.columnsDistance = 86.5f;
 					d.lawmakerSize = 1.05f;
 					break;
@@ -161,7 +161,7 @@ namespace Politics
 					d.rowOffset = 25f;
 					d.rowSize = 600;
 					d.columns = 7;
-					d.columsOffset = -260f;
+					d.columnsOffset = -260f;
 					d.columnsDistance = 86.5f;
 					d.lawmakerSize = 1f;
 					break;
@@ -171,7 +171,7 @@ namespace Politics
 					d.rowOffset = 25f;
 					d.rowSize = 600;
 					d.columns = 8;
-					d.columsOffset = -260f;
+					d.columnsOffset = -260f;
 					d.columnsDistance = 74f;
 					d.lawmakerSize = 1f;
 					break;
@@ -181,7 +181,7 @@ namespace Politics
 					d.rowOffset = 40f;
 					d.rowSize = 600;
 					d.columns = 6;
-					d.columsOffset = -260f;
+					d.columnsOffset = -260f;
 					d.columnsDistance = 104f;
 					d.lawmakerSize = 1.2f;
 					break;
@@ -191,7 +191,7 @@ namespace Politics
 					d.rowOffset = 0f;
 					d.rowSize = 550;
 					d.columns = 5;
-					d.columsOffset = -220f;
+					d.columnsOffset = -220f;
 					d.columnsDistance = 110f;
 					d.lawmakerSize = 1.05f;
 					break;
@@ -237,13 +237,13 @@ namespace Politics
 					Seats[id].Type = _Seat._Type.Lawmaker;
 					Seats[id].Chair = UnityEngine.Object.Instantiate(Instance.Game.Seat, Rows[i].transform, false);
 					Seats[id].Chair.Seat = Seats[id];
-					Seats[id].Chair.transform.localPosition = new Vector3(d.columsOffset + j * d.columnsDistance, d.rowOffset + 50 + d.rowDistance * i, 0);
+					Seats[id].Chair.transform.localPosition = new Vector3(d.columnsOffset + j * d.columnsDistance, d.rowOffset + 50 + d.rowDistance * i, 0);
 					Seats[id].Chair.transform.localScale = new Vector2(d.lawmakerSize, d.lawmakerSize);
 					Seats[id].Chair.transform.SetSiblingIndex(1);
 
 
 					Seats[id].Panel = UnityEngine.Object.Instantiate(Instance.Game.Panel, Rows[i].transform, false);
-					Seats[id].Panel.transform.localPosition = new Vector3(d.columsOffset + j * d.columnsDistance, d.rowOffset + 12 + d.rowDistance * i, 0);
+					Seats[id].Panel.transform.localPosition = new Vector3(d.columnsOffset + j * d.columnsDistance, d.rowOffset + 12 + d.rowDistance * i, 0);
 					Seats[id].Panel.transform.SetParent(Rows[i].transform, false);
 					Seats[id].Panel.transform.SetAsLastSibling();
 					id++;
@@ -377,7 +377,7 @@ namespace Politics
 			internal float rowOffset;
 			internal int rowSize;
 			internal int columns;
-			internal float columsOffset;
+			internal float columnsOffset;
 			internal float columnsDistance;
 			internal float lawmakerSize;
 
