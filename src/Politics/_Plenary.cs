@@ -281,7 +281,6 @@ namespace Politics
 				seat.Person = null;
 			}
 
-			int x = 0;
 			foreach (var party in Parliament.Country.Parties.OrderByDescending(a => a.RankIdeologies[0].ID).ThenByDescending(a => a.RankIdeologies[1].ID))
 			{
 				int count = party.Lawmakers.Count;
@@ -292,7 +291,6 @@ namespace Politics
 						var seat = Seats.Find(a => a.Person == null);
 						seat.Person = party.Lawmakers[i];
 						seat.Chair.Refresh();
-						x++;
 					}
 					else
 					{
@@ -318,7 +316,6 @@ namespace Politics
 		/// </summary>
 		internal void HardRefresh()
 		{
-			int x = 0;
 			foreach (var party in Parliament.Country.Parties.OrderByDescending(a => a.RankIdeologies[0].ID).ThenByDescending(a => a.RankIdeologies[1].ID))
 			{
 				int count = party.Lawmakers.Count;
@@ -333,7 +330,6 @@ namespace Politics
 						var seat = Seats.Find(a => a.Person == null);
 						seat.Person = party.Lawmakers[i];
 						seat.Chair.Refresh();
-						x++;
 					}
 					else
 					{
