@@ -181,7 +181,7 @@ namespace Politics {
 			// 0. Disable Data Refreshing until this function is done
 			Instance.Game.refreshActive = false;
 
-			// OKNO KALENDARZA
+			// CALENDAR WINDOW
 			if (Instance.Game.Calendar.currentWindow != null) {
 				Instance.Game.Calendar.currentWindow.Close();
 			}
