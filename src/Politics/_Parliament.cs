@@ -1,4 +1,3 @@
-using Politics;
 using System;
 using System.Collections.Generic;
 using System.Linq;

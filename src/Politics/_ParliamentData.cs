@@ -1,4 +1,3 @@
-using Politics;
 using UnityEngine;
 
 namespace Politics

@@ -1,4 +1,3 @@
-using Politics;
 using System;
 using System.Linq;
 using UnityEngine;

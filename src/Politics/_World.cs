@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using UnityEngine;
 using UnityEngine.UI;
-using Politics;
 
 namespace Politics {
 	/// <summary>
