@@ -59,21 +59,21 @@ namespace Politics
 		{
 			// Back and front frame images share size and position; sibling order puts the back
 			// image on top and the front image underneath.
-			var back = new GameObject("Back");
-			back.AddComponent<Image>().sprite = Parliament.Country.Data.Parliament.PresidentBack;
-			back.transform.SetParent(Directory, false);
-			back.GetComponent<Image>().raycastTarget = false;
-			back.transform.SetAsLastSibling();
-			back.GetComponent<RectTransform>().sizeDelta = new Vector2(150, 150);
-			back.GetComponent<RectTransform>().localPosition = new Vector3(0, -200, 0);
+			var frame = new GameObject("Back");
+			frame.AddComponent<Image>().sprite = Parliament.Country.Data.Parliament.PresidentBack;
+			frame.transform.SetParent(Directory, false);
+			frame.GetComponent<Image>().raycastTarget = false;
+			frame.transform.SetAsLastSibling();
+			frame.GetComponent<RectTransform>().sizeDelta = new Vector2(150, 150);
+			frame.GetComponent<RectTransform>().localPosition = new Vector3(0, -200, 0);
 
-			back = new GameObject("Front");
-			back.AddComponent<Image>().sprite = Parliament.Country.Data.Parliament.PresidentFront;
-			back.transform.SetParent(Directory, false);
-			back.GetComponent<Image>().raycastTarget = false;
-			back.transform.SetAsFirstSibling();
-			back.GetComponent<RectTransform>().sizeDelta = new Vector2(150, 150);
-			back.GetComponent<RectTransform>().localPosition = new Vector3(0, -200, 0);
+			frame = new GameObject("Front");
+			frame.AddComponent<Image>().sprite = Parliament.Country.Data.Parliament.PresidentFront;
+			frame.transform.SetParent(Directory, false);
+			frame.GetComponent<Image>().raycastTarget = false;
+			frame.transform.SetAsFirstSibling();
+			frame.GetComponent<RectTransform>().sizeDelta = new Vector2(150, 150);
+			frame.GetComponent<RectTransform>().localPosition = new Vector3(0, -200, 0);
 
 			Seats[0].Parliament = Parliament;
 			Seats[0].Type = _Seat._Type.President;
