@@ -29,26 +29,26 @@ namespace Politics {
         internal void Initialize() {
             if(Elements != null) { foreach(UICalendarElement t in Elements) { Destroy(t.gameObject); } }
             Elements = new List<UICalendarElement>();
-            UICalendarElement tt;
+            UICalendarElement element;
             // Weeks are 1-based but the list index is 0-based.
             int initial = Instance.Week - 1;
             // While the window fits within week 52, it starts at the current week. Otherwise it
             // shows the last Number weeks.
             if(Instance.Week + Number - 1 <= 52) {
                 for(int i = initial; i < Instance.Week + Number - 1; i++) {
-                    tt      = Instantiate(Element, Directory, false);
-                    tt.Week = Weeks[i];
-                    tt.Size(defaultSize);
-                    tt.Initialize();
-                    Elements.Add(tt);
+                    element = Instantiate(Element, Directory, false);
+                    element.Week = Weeks[i];
+                    element.Size(defaultSize);
+                    element.Initialize();
+                    Elements.Add(element);
                 }
             } else {
                 for(int i = 52 - Number; i < 52; i++) {
-                    tt      = Instantiate(Element, Directory, false);
-                    tt.Week = Weeks[i];
-                    tt.Size(defaultSize);
-                    tt.Initialize();
-                    Elements.Add(tt);
+                    element = Instantiate(Element, Directory, false);
+                    element.Week = Weeks[i];
+                    element.Size(defaultSize);
+                    element.Initialize();
+                    Elements.Add(element);
                 }
             }
             // The current week must be among the cells, otherwise Find returns null.
