@@ -114,19 +114,19 @@ namespace Politics {
                     // Live vote display while the count animates. Bars are scaled against the
                     // larger final tally, so the leading side ends at 200.
                     TurnoutPercentage.text          = (Element.displayTurnout / Element.Suffrage * 100f).ToString("F1") + "%";
-                    int number                      = 200;
-                    // If both final tallies are zero, v and t are 0 and the bars and percentages
-                    // divide by zero.
-                    float v                         = Element.Yes >= Element.No ? Element.Yes : Element.No;
-                    float t                         = Element.Yes + Element.No;
+                    int width                       = 200;
+                    // If both final tallies are zero, leading and total are 0 and the bars and
+                    // percentages divide by zero.
+                    float leading                   = Element.Yes >= Element.No ? Element.Yes : Element.No;
+                    float total                     = Element.Yes + Element.No;
                     // For example, with final Yes 300 and No 150, a displayed 150 yes draws
                     // 150/300*200 = 100.
-                    Yes.Set(Element.displayVotes[0] / v * number);
+                    Yes.Set(Element.displayVotes[0] / leading * width);
                     Yes.Value.text                  = Element.displayVotes[0].ToString("F0");
-                    Yes.Percentage.text             = (Element.displayVotes[0] / t * 100f).ToString("F1") + "%";
-                    No.Set(Element.displayVotes[1] / v * number);
+                    Yes.Percentage.text             = (Element.displayVotes[0] / total * 100f).ToString("F1") + "%";
+                    No.Set(Element.displayVotes[1] / leading * width);
                     No.Value.text                   = Element.displayVotes[1].ToString("F0");
-                    No.Percentage.text              = (Element.displayVotes[1] / t * 100f).ToString("F1") + "%";
+                    No.Percentage.text              = (Element.displayVotes[1] / total * 100f).ToString("F1") + "%";
                     break;
                 case 4:
                     Turnout.SetActive(true);
@@ -134,12 +134,12 @@ namespace Politics {
                     // the referendum.
                     TurnoutValue.text               = Element.Turnout.ToString("F0");
                     TurnoutPercentage.text          = ((float)Element.Turnout / Element.Suffrage * 100f).ToString("F1") + "%";
-                    int tt                          = 200;
-                    float tv                        = Element.Yes >= Element.No ? Element.Yes : Element.No;
-                    Yes.Set(Element.Yes / tv * tt);
+                    int finalWidth                  = 200;
+                    float finalLeading              = Element.Yes >= Element.No ? Element.Yes : Element.No;
+                    Yes.Set(Element.Yes / finalLeading * finalWidth);
                     Yes.Value.text                  = Element.Yes.ToString();
                     Yes.Percentage.text             = Element.YesPercentage.ToString("F1") + "%";
-                    No.Set(Element.No / tv * tt);
+                    No.Set(Element.No / finalLeading * finalWidth);
                     No.Value.text                   = Element.No.ToString();
                     No.Percentage.text              = Element.NoPercentage.ToString("F1") + "%";
                     break;
