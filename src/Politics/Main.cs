@@ -286,7 +286,7 @@ namespace Politics
 			}
 
 			[OnDeserializing]
-			void SetCountryRegionDefault(StreamingContext sc)
+			void OnDeserializing(StreamingContext sc)
 			{
 			}
 		}

@@ -364,7 +364,7 @@ namespace Politics {
 		}
 
 		[OnDeserializing()]
-		private void SetCountryRegionDefault(StreamingContext sc) {
+		private void OnDeserializing(StreamingContext sc) {
 		}
 
 		[System.Serializable]
