@@ -42,9 +42,9 @@ namespace Politics
             NationFlag.sprite = Lib.Countries[Settings.Data.Standard.CountryID - 1].Flag;
             // Find returns null when no party has the stored ID, and the next line would then
             // throw.
-            _Party A = Parties.All.Find(X => X.ID == Settings.Data.Standard.PartyID);
-            PartyName.text = A.Fullname;
-            PartyIcon.sprite = A.ColorData.Party;
+            _Party party = Parties.All.Find(x => x.ID == Settings.Data.Standard.PartyID);
+            PartyName.text = party.Fullname;
+            PartyIcon.sprite = party.ColorData.Party;
         }
         internal override void RefreshLanguage()
         {
@@ -70,19 +70,19 @@ namespace Politics
             }
         }
         /// <summary>
-        /// Index A must be valid in both DifficultyImages and DifficultyValues and is cast straight
+        /// The index must be valid in both DifficultyImages and DifficultyValues and is cast straight
         /// to _Difficulty._Main, so the array order has to match the enum order.
         /// </summary>
-        public void SetDifficulty(int A)
+        public void SetDifficulty(int difficulty)
         {
             for (int I = 0; I < DifficultyImages.Length; I++)
             {
                 DifficultyImages[I].color = Color.white;
                 DifficultyValues[I].enabled = false;
             }
-            DifficultyImages[A].color = Color.green;
-            DifficultyValues[A].enabled = true;
-            Settings.Data.Standard.Difficulty.Main = (_Difficulty._Main)A;
+            DifficultyImages[difficulty].color = Color.green;
+            DifficultyValues[difficulty].enabled = true;
+            Settings.Data.Standard.Difficulty.Main = (_Difficulty._Main)difficulty;
             Settings.Save();
         }
         /// <summary>
@@ -113,14 +113,14 @@ namespace Politics
         }
         public void OnValueChanged()
         {
-            int A;
+            int year;
             // Only typing in the field moves the slider; years outside minYear..maxYear are
             // ignored until editing ends.
             if (TimeInput.isFocused)
             {
-                if (int.TryParse(TimeInput.text, out A) == true && _Math.Inside(A, Instance.minYear, Instance.maxYear) == true)
+                if (int.TryParse(TimeInput.text, out year) == true && _Math.Inside(year, Instance.minYear, Instance.maxYear) == true)
                 {
-                    TimeSlider.value = A;
+                    TimeSlider.value = year;
                 }
             }
         }
@@ -128,8 +128,8 @@ namespace Politics
         {
             // Clamps the typed year to minYear..maxYear; empty or non-numeric text is replaced by the
             // slider's year.
-            int A;
-            if (int.TryParse(TimeInput.text, out A) == false)
+            int year;
+            if (int.TryParse(TimeInput.text, out year) == false)
             {
                 TimeInput.text = TimeSlider.value.ToString("F0");
             }
