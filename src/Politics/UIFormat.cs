@@ -209,27 +209,27 @@ namespace Politics
 		internal static string[] Split ( string text )
 		{
 			string[] words = Regex.Split(text, "\\s");
-			List<string> regex = new List<string>();
-			string text1 = string.Empty;
+			List<string> parts = new List<string>();
+			string plain = string.Empty;
 			foreach (string word in words) {
 				if (word.Length == 0) {
 					continue;
 				}
 				if (word[0] == '$') {
-					if (text1 != string.Empty) {
-						regex.Add(text1);
-						text1 = string.Empty;
+					if (plain != string.Empty) {
+						parts.Add(plain);
+						plain = string.Empty;
 					}
-					regex.Add(word);
+					parts.Add(word);
 				}
 				else {
-					text1 += word + " ";
+					plain += word + " ";
 				}
 			}
-			if (text1 != string.Empty) {
-				regex.Add(text1);
+			if (plain != string.Empty) {
+				parts.Add(plain);
 			}
-			return regex.ToArray();
+			return parts.ToArray();
 		}
 	}
 
